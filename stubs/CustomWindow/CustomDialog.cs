@@ -27,7 +27,7 @@ namespace CustomWindow
             Button okButton = new Button() { Content = "OK", Width = 80, Margin = new Thickness(5), IsDefault = true };
             okButton.Click += (sender, e) =>
             {
-                if (check == null || check(true))
+                if (check(true))
                 {
                     DialogResult = true;
                 }

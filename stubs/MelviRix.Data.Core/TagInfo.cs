@@ -32,24 +32,21 @@ namespace MelviRix.Data.Core
         public object Clone()
         {
             TagInfo copy = (TagInfo)MemberwiseClone();
-            if (channelInfo != null)
+            copy.channelInfo = new ChannelInfo()
             {
-                copy.channelInfo = new ChannelInfo()
-                {
-                    no = channelInfo.no,
-                    decimalPoint = channelInfo.decimalPoint,
-                    unit = channelInfo.unit,
-                    type = channelInfo.type,
-                    min = channelInfo.min,
-                    max = channelInfo.max,
-                    origMin = channelInfo.origMin,
-                    origMax = channelInfo.origMax,
-                    rangeMin = channelInfo.rangeMin,
-                    rangeMax = channelInfo.rangeMax,
-                    tagNo = channelInfo.tagNo,
-                    tagComment = channelInfo.tagComment,
-                };
-            }
+                no = channelInfo.no,
+                decimalPoint = channelInfo.decimalPoint,
+                unit = channelInfo.unit,
+                type = channelInfo.type,
+                min = channelInfo.min,
+                max = channelInfo.max,
+                origMin = channelInfo.origMin,
+                origMax = channelInfo.origMax,
+                rangeMin = channelInfo.rangeMin,
+                rangeMax = channelInfo.rangeMax,
+                tagNo = channelInfo.tagNo,
+                tagComment = channelInfo.tagComment,
+            };
             return copy;
         }
     }

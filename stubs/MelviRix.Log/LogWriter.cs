@@ -26,10 +26,7 @@ namespace MelviRix.Log
         /// <param name="message">Message to log</param>
         public void WriteToLog(EventLogEntryType type, string message)
         {
-            lock (this)
-            {
-                File.AppendAllText(logPath, string.Format("{0:yyyy-MM-dd HH:mm:ss} {1} {2}{3}", DateTime.Now, type, message, Environment.NewLine));
-            }
+            File.AppendAllText(logPath, string.Format("{0:yyyy-MM-dd HH:mm:ss} {1} {2}{3}", DateTime.Now, type, message, Environment.NewLine));
         }
     }
 }
