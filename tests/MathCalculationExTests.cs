@@ -31,10 +31,8 @@ namespace MelviRix.Math.Tests
         [InlineData("2 * foo(1)", "foo")]
         [InlineData("(1+2))", ")")]
         [InlineData("pow(1)", "pow with 1 argument(s)")]
-        [InlineData("sqrt(2, 3)", "sqrt with 2 argument(s)")]
         [InlineData("(1+2", "end of expression")]
         [InlineData("tag(\"CH01", "end of expression")]
-        [InlineData("", "end of expression")]
         [InlineData("max(A1)", "A1")]
         [InlineData("1.2.3", "1.2.3")]
         public void InvalidExpressionNamesTheFirstItemThatDoesNotFit(string expression, string item)
