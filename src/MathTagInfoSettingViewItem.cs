@@ -103,9 +103,11 @@ namespace MelviRix.Math {
                 }
 
                 // When the clamp itself does not keep Min below Max, Max is pushed one step above
-                // Min and the view is told to redraw it.
+                // Min and the view is told to redraw it. The field is written, not the Max setter, so
+                // where the step is lost to rounding (e.g. at 1e20) Min and Max end equal instead of
+                // the two setters calling each other endlessly.
                 if (this.tag.tagInfo.channelInfo.min >= this.Max) {
-                    this.Max = this.Min + System.Math.Pow(10, -this.DecimalPoint);
+                    this.tag.tagInfo.channelInfo.max = this.Min + System.Math.Pow(10, -this.DecimalPoint);
                     this.Changed("MaxDisp");
                 }
             }
@@ -135,7 +137,7 @@ namespace MelviRix.Math {
                 }
 
                 if (this.tag.tagInfo.channelInfo.max <= this.Min) {
-                    this.Min = this.Max - System.Math.Pow(10, -this.DecimalPoint);
+                    this.tag.tagInfo.channelInfo.min = this.Max - System.Math.Pow(10, -this.DecimalPoint);
                     this.Changed("MinDisp");
                 }
             }

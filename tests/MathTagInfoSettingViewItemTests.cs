@@ -31,6 +31,13 @@ namespace MelviRix.Math.Tests
             item.Max = 30;
             Assert.Equal(-20, item.Min);
             Assert.Equal(30, item.Max);
+
+            // At 1e20 one step of 0.01 is lost to rounding: Min and Max end equal.
+            item.Max = 1e20;
+            item.Min = 1e20;
+            item.Max = 1e20;
+            Assert.Equal(1e20, item.Min);
+            Assert.Equal(1e20, item.Max);
         }
 
         [Fact]
