@@ -264,11 +264,12 @@ namespace MelviRix.Math
         public bool IsChannelChanged()
         {
             bool isChanged = false;
-            for (int i = 0; i < mathSetting.Tags.Count && !isChanged; ++i)
+            for (int i = 0; i < System.Math.Max(mathSetting.Tags.Count, originMathSetting.Tags.Count) && !isChanged; ++i)
             {
-                // Channels are compared by position. The loop is bounded by the current tag count
-                // and stops at the first difference.
-                isChanged = originMathSetting.Tags[i].IsWorkingTag() != mathSetting.Tags[i].IsWorkingTag();
+                // Channels are compared by position up to the longer list, since a loaded file can
+                // hold more or fewer channels; a channel that one list lacks counts as not working.
+                // The loop stops at the first difference.
+                isChanged = (i < originMathSetting.Tags.Count && originMathSetting.Tags[i].IsWorkingTag()) != (i < mathSetting.Tags.Count && mathSetting.Tags[i].IsWorkingTag());
             }
 
             return isChanged;
