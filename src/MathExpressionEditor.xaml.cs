@@ -216,7 +216,7 @@ namespace MelviRix.Math
                 else
                 {
                     // get current variable description
-                    var desc = ((ParameterViewItem)dgParam.SelectedItem).Value;
+                    var desc = (dgParam.SelectedItem as ParameterViewItem)?.Value;
 
                     // if it described an array, then input the parameter as part of array(must be numbir), or else input as a normal string text
                     if (desc != null)
