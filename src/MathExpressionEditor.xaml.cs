@@ -464,6 +464,7 @@ namespace MelviRix.Math
                     }
                 }
 
+                parentMenu = subMenu;
                 // add the function under its parent menu
                 if (parentMenu != null)
                 {
