@@ -534,9 +534,8 @@ namespace MelviRix.Math
                     else
                     {
                         result = $"{original}{text}";
+                        editingTextBoxCaretIndex = original.Length;
                     }
-                    // Starting from -1 with unknown caret, appending "abc" leaves the caret at 2,
-                    // one place before the end.
                     editingTextBoxCaretIndex += text.Length;
                 }
                 // or simple replace in parameter editor textbox
