@@ -570,7 +570,6 @@ namespace MelviRix.Math
                 string baseStr;
                 int digitNum;
                 int value;
-                int base10;
 
                 if (btConfig.CommandParameter.ToString() == "TagNo")
                 {
@@ -588,11 +587,11 @@ namespace MelviRix.Math
                 else if (btConfig.CommandParameter.ToString() == "TagComment")
                 {
                     // Same numbering as TagNo, but comments are cut to 32 characters.
-                    ParseStringEndDigit(selectedWave.TagComment, out baseStr, out base10, out digitNum);
+                    ParseStringEndDigit(selectedWave.TagComment, out baseStr, out digitNum, out value);
                     int n = 1;
                     for (int i = 1; i < this.dgTestGroup.SelectedItems.Count; ++i)
                     {
-                        (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).TagComment = MakeNameByPattern(baseStr, base10, digitNum + n++, 32);
+                        (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).TagComment = MakeNameByPattern(baseStr, digitNum, value + n++, 32);
                         (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).Changed("TagComment");
                     }
 
