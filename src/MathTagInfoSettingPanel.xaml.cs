@@ -580,7 +580,7 @@ namespace MelviRix.Math
                     int n = 1;
                     for(int i = 1; i < this.dgTestGroup.SelectedItems.Count; ++i)
                     {
-                        (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).TagNo = MakeNameByPattern(baseStr, digitNum, value + n++, 16);
+                        (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).TagNo = MakeNameByPattern(baseStr, digitNum, value + n++, MathTagInfoSettingViewItem.tagNoLength);
                         (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).Changed("TagNo");
                     }
                 }
@@ -591,7 +591,7 @@ namespace MelviRix.Math
                     int n = 1;
                     for (int i = 1; i < this.dgTestGroup.SelectedItems.Count; ++i)
                     {
-                        (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).TagComment = MakeNameByPattern(baseStr, digitNum, value + n++, 32);
+                        (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).TagComment = MakeNameByPattern(baseStr, digitNum, value + n++, MathTagInfoSettingViewItem.tagCommentLength);
                         (this.dgTestGroup.SelectedItems[i] as MathTagInfoSettingViewItem).Changed("TagComment");
                     }
 
