@@ -121,13 +121,13 @@ namespace MelviRix.Math
                 tagComment = string.Format("TagCommentA{0:D3}", tagIndex + 1),
                 decimalPoint = 4,
                 dataType = 0x0404,
-                devChNo = 0x40000000 + tagIndex + 1,
+                devChNo = (int)MathChValueType.calculus + tagIndex + 1,
                 devIndex = 0
             };
 
             tagInfo.channelInfo = new ChannelInfo()
             {
-                no = 0x40000000 + tagIndex + 1,
+                no = (int)MathChValueType.calculus + tagIndex + 1,
                 decimalPoint = 4,
                 unit = "V",
                 type = 0x0104,
