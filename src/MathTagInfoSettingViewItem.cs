@@ -381,7 +381,7 @@ namespace MelviRix.Math {
 
         protected static bool IsASCIIChar(char c) {
             bool result = false;
-            int code = (int)c;
+            int code = c;
             if (code >= 32 && code < 127) {
                 // Printable ASCII 32 to 126 is allowed, except the single quote and the semicolon.
                 result = (code != 39 && code != 59); // ; '
