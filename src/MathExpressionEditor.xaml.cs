@@ -354,8 +354,7 @@ namespace MelviRix.Math
         /// <param name="e">Event argument</param>
         private void OnTextBoxGotFocus(object sender, RoutedEventArgs e)
         {
-            TextBox gotTextBox = sender as TextBox;
-            editingTextBox = gotTextBox;
+            editingTextBox = sender as TextBox;
         }
 
         /// <summary>
