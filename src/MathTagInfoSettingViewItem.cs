@@ -161,7 +161,7 @@ namespace MelviRix.Math {
             set {
                 // The unit is limited to 6 width units, where a double-byte character counts as 2,
                 // and characters outside the allowed set are dropped.
-                this.tag.tagInfo.channelInfo.unit = CutString02(value, unitLength);
+                this.tag.tagInfo.channelInfo.unit = CutStringByWidth(value, unitLength);
             }
         }
 
@@ -191,7 +191,7 @@ namespace MelviRix.Math {
             set {
                 // The comment is limited to 32 width units; a double-byte character counts as 2,
                 // so at most 16 such characters fit.
-                string subStr = CutString02(value, tagCommentLength);
+                string subStr = CutStringByWidth(value, tagCommentLength);
                 this.tag.tagInfo.tagComment = subStr;
                 this.tag.tagInfo.channelInfo.tagComment = subStr;
                 this.Changed("TagComment");
@@ -342,7 +342,7 @@ namespace MelviRix.Math {
         /// multibyte ones 2. Single-byte characters outside the allowed set are skipped, and the
         /// result stops before the first character that would pass the limit.
         /// </summary>
-        protected static string CutString02(string str, int length) {
+        protected static string CutStringByWidth(string str, int length) {
             char[] chars = str.ToCharArray();
             string result = "";
             int cnt = 0;
